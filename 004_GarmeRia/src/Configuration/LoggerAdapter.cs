@@ -7,7 +7,7 @@ namespace GarmeRia.Configuration
     /// <summary>
     /// Bridges the updater's ILogger to NLog.
     /// </summary>
-    public class LoggerAdapter : ILogger
+    public class LoggerAdapter : com.evralin.AppUpdate.Configuration.ILogger
     {
         private readonly Logger _logger;
 

@@ -18,7 +18,7 @@ namespace GarmeRia.Helper
         {
             return GetHostAvaliablityInfo(String.Format(SiteHeartBeatPageUrlTemplateWithSheme, proxyHost));
         }
-        public static HostAvaliabilityInfo IsProxyHostAvaliableWithSheme(string proxyHost)
+        public static HostAvaliabilityInfo IsProxyHostAvaliableWithSheme(this string proxyHost)
         {
             // Here the host must already include a scheme; the template adds none.
             return GetHostAvaliablityInfo(String.Format(SiteHeartBeatPageUrlTemplate, proxyHost));

@@ -21,7 +21,7 @@ namespace GarmeRia.Classes.AntibanSystem
         {
             _hostsList = new List<HostStruct>
             {
-                new HostStruct("203.0.113.10", 3389),
+                new HostStruct(AppSettingsHelper.GetProperty("MirrorHost") ?? "203.0.113.10", 3389),
                 
             };
         }

@@ -1,4 +1,5 @@
 using Heijden.DNS;
+using GarmeRia.Classes.Helper;
 using GarmeRia.Helper;
 using System;
 using System.Collections.Generic;
@@ -41,8 +42,8 @@ namespace GarmeRia.Classes.AntibanSystem
 		public DnsFindServerProvider()
 		{
 			_resolversList.Add(DnsTypes.SystemDns, new Resolver());
-			_resolversList.Add(DnsTypes.GoogleDns, new Resolver("8.8.8.8"));
-			_resolversList.Add(DnsTypes.YandexDns, new Resolver("77.88.8.8"));
+			_resolversList.Add(DnsTypes.GoogleDns, new Resolver(AppSettingsHelper.GetProperty("GoogleDns") ?? "8.8.8.8"));
+			_resolversList.Add(DnsTypes.YandexDns, new Resolver(AppSettingsHelper.GetProperty("YandexDns") ?? "77.88.8.8"));
 		}
 
 		/// <summary>
@@ -168,6 +169,7 @@ namespace GarmeRia.Classes.AntibanSystem
                         { "IpAddresses", stringBuilder.ToString() },
                         { "Error", hostAvailabilityInfo.HostAvaliabilityInfo.Error }
                     };                    
+                    ServiceMessageManager.SendHostProblem(problem.Key, parameters);
 					// The pair is recorded as sent so later searches skip it.
 					SendedHostProblems.Add(problem.Key, hostAvailabilityInfo);
 				}

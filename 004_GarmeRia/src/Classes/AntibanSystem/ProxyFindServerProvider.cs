@@ -1,3 +1,4 @@
+using GarmeRia.Classes.Helper;
 using GarmeRia.Helper;
 using System;
 using System.Collections.Generic;
@@ -110,6 +111,7 @@ namespace GarmeRia.Classes.AntibanSystem
                         {
                             {"Error", hostAvailabilityInfo.Error}
                         };
+                        ServiceMessageManager.SendHostProblem(problem.Key, parameters);
                         // The pair is recorded as sent so later searches skip it.
                         SendedHostProblems.Add(problem.Key, hostAvailabilityInfo);
                     }

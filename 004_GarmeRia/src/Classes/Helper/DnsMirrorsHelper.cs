@@ -11,8 +11,8 @@ namespace GarmeRia.Classes.Helper
         private static readonly Dictionary<DnsTypes, Resolver> ResolversList = new Dictionary<DnsTypes, Resolver>
         {
             {DnsTypes.SystemDns, new Resolver()},
-            {DnsTypes.GoogleDns, new Resolver("8.8.8.8")},
-            {DnsTypes.YandexDns, new Resolver("77.88.8.8")}
+            {DnsTypes.GoogleDns, new Resolver(AppSettingsHelper.GetProperty("GoogleDns") ?? "8.8.8.8")},
+            {DnsTypes.YandexDns, new Resolver(AppSettingsHelper.GetProperty("YandexDns") ?? "77.88.8.8")}
         };
 
         public static ICollection<RecordSRV> GetVpnHostsFromDns()

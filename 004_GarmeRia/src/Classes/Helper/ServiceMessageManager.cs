@@ -178,7 +178,27 @@ namespace GarmeRia.Classes.Helper
             }
         }
 
+        public static void SendHostProblem(string host, Dictionary<string, string> parameters)
+        {
+            if (string.IsNullOrEmpty(_statisticsApiUrl)) return;
 
+            var model = new ActionModel(AppSignHelper.Sign.Hash, "Host_Problem", host, parameters);
+
+            using (WebClient client = new WebClient())
+            {
+                try
+                {
+                    client.Headers.Add("Content-Type", "application/json"); 
+                    client.SetCookies();
+                    client.Encoding = Encoding.UTF8;
+                    client.UploadString(new Uri(_statisticsApiUrl) + "/Notify", "POST", JsonConvert.SerializeObject(model));
+                }
+                catch (Exception)
+                {
+                    // ignored
+                }
+            }
+        }
 
         public static void CloseSession()
         {
