@@ -50,7 +50,7 @@ namespace GarmeRia.Classes.Helper
             {
                 foreach (var item in ResolversList)
                 {
-                    var records = item.Value.Query(query, QType.SRV, QClass.ANY)?.RecordsSRV;
+                    var records = item.Value.Query(query, QType.SRV, QClass.IN)?.RecordsSRV;
 
                     if (records != null && records.Length > 0)
                     {
