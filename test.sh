@@ -2,6 +2,7 @@
 # Installs what is missing (Mono, dnsmasq, openssl from Debian), builds every part and runs all tests.
 set -euo pipefail
 cd "$(dirname "$0")"
+export PATH="$PATH:/usr/sbin:/sbin"
 
 missing=()
 command -v mono >/dev/null || missing+=(mono-complete)
