@@ -15,8 +15,7 @@ namespace Heijden.DNS
 
     public enum QClass
     {
-        IN = 1,
-        ANY = 255
+        IN = 1
     }
 
     public class RecordSRV
