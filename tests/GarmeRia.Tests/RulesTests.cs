@@ -10,12 +10,12 @@ namespace GarmeRia.Tests
     public class RulesTests
     {
         [Fact]
-        public void WaitAnyWithResultGivesTheFirstPassingResultOrNull()
+        public async Task WaitAnyWithResultGivesTheFirstPassingResultOrNull()
         {
             var tasks = new List<Task<string>> { Task.FromResult<string>(null), Task.Delay(100).ContinueWith(t => "https://mirror.test") };
             var none = new List<Task<string>> { Task.FromResult(" "), Task.FromResult<string>(null) };
 
-            Assert.Equal("https://mirror.test", tasks.WaitAnyWithResult(x => !string.IsNullOrWhiteSpace(x)).Result);
+            Assert.Equal("https://mirror.test", await tasks.WaitAnyWithResult(x => !string.IsNullOrWhiteSpace(x)));
             Assert.Null(none.WaitAnyWithResult(x => !string.IsNullOrWhiteSpace(x)));
         }
 

@@ -6,9 +6,6 @@ namespace com.evralin.api.dordevo.common.Changes
     [DataContract (Namespace="http://www.bookmaker.example/dordevo/common")]
     public class ChangesItem : IChangesItem
     {
-        public ChangesItem (IChangesItem source) : this (source.Name, source.Value)
-        { }
-
         public ChangesItem (String name, String value)
         {
             Name = name;
@@ -20,10 +17,5 @@ namespace com.evralin.api.dordevo.common.Changes
 
         [DataMember]
         public String Value { get; private set; }
-
-        public override String ToString ()
-        {
-            return string.Format ("{0}={1}, {2}={3}", "Name", Name, "Value", Value);
-        }
     }
 }

@@ -93,7 +93,7 @@ namespace GarmeRia.Tests.Helpers
                             stream = Secure(stream);
                             continue;
                         }
-                        request.Host = tunnelHost ?? (request.Headers.ContainsKey("Host") ? request.Headers["Host"] : null);
+                        request.Host = tunnelHost;
                         Requests.Enqueue(request);
                         var response = _handler(request);
                         var body = Encoding.UTF8.GetBytes(response.Body ?? "");

@@ -10,9 +10,6 @@ namespace com.evralin.api.dordevo.punter.to.impl
     [KnownType (typeof (Sign))]
     public class Sign : ISign
     {
-        public Sign (ISign source) : this (source.Hash, source.Version)
-        { }
-
         public Sign (String hash, String version)
         {
             Hash = hash;

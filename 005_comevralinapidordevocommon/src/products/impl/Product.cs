@@ -17,10 +17,5 @@ namespace com.evralin.api.dordevo.common.products.impl
 
         [DataMember]
         public String Name { get; private set; }
-
-        public override String ToString ()
-        {
-            return string.Format ("{0}={1}, {2}={3}", "Type", Type, "Name", Name);
-        }
     }
 }
