@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using GarmeRia.Configuration.Helper;
@@ -12,7 +13,7 @@ namespace GarmeRia.Tests
         [Fact]
         public async Task WaitAnyWithResultGivesTheFirstPassingResultOrNull()
         {
-            var tasks = new List<Task<string>> { Task.FromResult<string>(null), Task.Delay(100).ContinueWith(t => "https://mirror.test") };
+            var tasks = new List<Task<string>> { Task.FromResult<string>(null), Task.FromException<string>(new InvalidOperationException()), Task.Delay(100).ContinueWith(t => "https://mirror.test") };
             var none = new List<Task<string>> { Task.FromResult(" "), Task.FromResult<string>(null) };
 
             Assert.Equal("https://mirror.test", await tasks.WaitAnyWithResult(x => !string.IsNullOrWhiteSpace(x)));

@@ -8,7 +8,7 @@ namespace GarmeRia.Extenstions
   {
     /// <summary>
     /// Blocks until a task finishes whose result passes resultDelegate and returns it, or returns
-    /// null when none does.
+    /// null when none does. Faulted and cancelled tasks are skipped.
     /// </summary>
     public static Task<T> WaitAnyWithResult<T>(this ICollection<Task<T>> tasks, System.Func<T, bool> resultDelegate)
     {
@@ -19,7 +19,7 @@ namespace GarmeRia.Extenstions
         var completedTaskIndex = Task.WaitAny(currentTasks);
 
         var completedTask = currentTasks[completedTaskIndex];
-        if (completedTask.IsCompleted)
+        if (completedTask.Status == TaskStatus.RanToCompletion)
         {
           if (resultDelegate.Invoke(completedTask.Result))
             return completedTask;
