@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -112,9 +113,17 @@ namespace GarmeRia.Classes.AntibanSystem
 					if (!hostAvaliability.IsAvaliable)
 					{						
 						// A failed host is resolved again so the report carries the addresses this
-						// resolver gave it.
-						IPHostEntry ipHostEntry = Dns.GetHostEntry(proxy);
-						HostProblems.Add(proxy, new ExternedHostAvailabilityInfo { DnsType = dnsType, IpAddressArray = ipHostEntry.AddressList, HostAvaliabilityInfo = hostAvaliability });
+						// resolver gave it; a name that does not resolve is reported with none.
+						IPAddress[] addressList;
+						try
+						{
+							addressList = Dns.GetHostEntry(proxy).AddressList;
+						}
+						catch (SocketException)
+						{
+							addressList = new IPAddress[0];
+						}
+						HostProblems.Add(proxy, new ExternedHostAvailabilityInfo { DnsType = dnsType, IpAddressArray = addressList, HostAvaliabilityInfo = hostAvaliability });
 					}
 					return hostAvaliability.IsAvaliable;
 				});
@@ -160,8 +169,9 @@ namespace GarmeRia.Classes.AntibanSystem
 					{
 						stringBuilder.Append(ipAddress + ";");					
 					}
-					// This drops the trailing ';'. Two addresses give "a;b".
-					stringBuilder.Remove(stringBuilder.Length - 1, 1);
+					// This drops the trailing ';'. Two addresses give "a;b", none gives "".
+					if (stringBuilder.Length > 0)
+						stringBuilder.Remove(stringBuilder.Length - 1, 1);
 
                     var parameters = new Dictionary<string, string>
                     {
