@@ -49,6 +49,25 @@ namespace GarmeRia.Tests
         }
 
         [Fact]
+        public void GetUpdateUrlEndsWithNoUrlWhenTheMirrorServerSendsNothing()
+        {
+            // The listener's backlog takes the connection, and nothing is ever sent on it.
+            var listener = new TcpListener(IPAddress.Loopback, 3389);
+            listener.Start();
+            try
+            {
+                var search = Task.Run(() => new AntibanSystem(new CommonStrategy()).GetUpdateUrl());
+
+                Assert.True(search.Wait(TimeSpan.FromSeconds(30)));
+                Assert.Null(search.Result);
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
         public void ChineseStrategyWithNoSiteReachableGivesNoMirror()
         {
             Assert.Null(new ChineseStrategy().SearchActiveMirrorForRegion());
@@ -77,6 +96,32 @@ namespace GarmeRia.Tests
                 {
                     WebRequest.DefaultWebProxy = defaultProxy;
                 }
+            }
+        }
+
+        [Fact]
+        public void FindValidServerPassesOverAnSrvHostThatIsDownAndUnknownAndReportsIt()
+        {
+            using (new DnsServer("--srv-host=_winclient._tcp.lookup-records.example,up.relay.test,443,0,0", "--srv-host=_winclient._tcp.lookup-records.example,down.relay.example,443,0,0"))
+            using (var proxy = new LoopbackServer(r => r.Host == "up.relay.test" ? (200, "OK") : (502, "")))
+            using (var statistics = new LoopbackServer(r => (200, ""), https: true))
+            {
+                var defaultProxy = WebRequest.DefaultWebProxy;
+                WebRequest.DefaultWebProxy = new WebProxy(proxy.Url);
+                ServiceMessageManager.Host = "127.0.0.1:" + statistics.Port;
+                try
+                {
+                    Assert.Equal("up.relay.test", new AntibanSystem().FindValidServer());
+                }
+                finally
+                {
+                    WebRequest.DefaultWebProxy = defaultProxy;
+                    ServiceMessageManager.Host = null;
+                }
+
+                var notice = statistics.Requests.Select(r => JObject.Parse(r.Body)).First(x => (string)x["Value"] == "down.relay.example");
+                Assert.Equal("GoogleDns", (string)notice["Variables"]["DnsType"]);
+                Assert.Equal("", (string)notice["Variables"]["IpAddresses"]);
             }
         }
 

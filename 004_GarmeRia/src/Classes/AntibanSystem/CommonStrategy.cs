@@ -80,6 +80,7 @@ namespace GarmeRia.Classes.AntibanSystem
 
             using (TcpClient tcpClient = new TcpClient(item.Host, item.Port))
             {
+                tcpClient.ReceiveTimeout = timeoutValue * 1000;
                 using (NetworkStream stream = tcpClient.GetStream())
                 {
                     stream.Write(req, 0, req.Length);
@@ -107,6 +108,8 @@ namespace GarmeRia.Classes.AntibanSystem
         {
             using (TcpClient tcpClient = new TcpClient(item.Host, item.Port))
             {
+                // A server that accepts but sends nothing ends the read with an IOException.
+                tcpClient.ReceiveTimeout = 2000;
                 using (NetworkStream stream = tcpClient.GetStream())
                 {
                     byte[] bytes = new byte[256];
