@@ -45,8 +45,8 @@ namespace GarmeRia.Classes.Helper
             {
                 {"Language", Thread.CurrentThread.CurrentUICulture.Name},
                 {"Os", OsInfoHelper.Name},
-                {"BrowserHttp", Registry.GetValue(@"HKEY_CURRENT_USER\Software\Microsoft\Windows\Shell\Associations\UrlAssociations\http\UserChoice\", "ProgId", "Undefined").ToString().Split('.')[0]},
-                {"BrowserHttps", Registry.GetValue(@"HKEY_CURRENT_USER\Software\Microsoft\Windows\Shell\Associations\UrlAssociations\https\UserChoice\", "ProgId", "Undefined").ToString().Split('.')[0]},
+                {"BrowserHttp", (Registry.GetValue(@"HKEY_CURRENT_USER\Software\Microsoft\Windows\Shell\Associations\UrlAssociations\http\UserChoice\", "ProgId", "Undefined") ?? "Undefined").ToString().Split('.')[0]},
+                {"BrowserHttps", (Registry.GetValue(@"HKEY_CURRENT_USER\Software\Microsoft\Windows\Shell\Associations\UrlAssociations\https\UserChoice\", "ProgId", "Undefined") ?? "Undefined").ToString().Split('.')[0]},
                 {"Version", Configuration.Helper.AppHelper.GetCurrentVersion().ToString()},
                 {"Host", Host}
             };
