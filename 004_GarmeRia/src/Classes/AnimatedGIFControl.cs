@@ -37,9 +37,13 @@ namespace GarmeRia.Classes
         }
         void AnimatedGIFControl_Loaded(object sender, RoutedEventArgs e)
         {
-            if (GarmeRia.Properties.Resources.waiting != null)
+            // Each read of the resource makes a new bitmap, so it is read once and the one from an
+            // earlier load is disposed.
+            var waiting = GarmeRia.Properties.Resources.waiting;
+            if (waiting != null)
             {
-                _bitmap = GarmeRia.Properties.Resources.waiting;
+                _bitmap?.Dispose();
+                _bitmap = waiting;
                 // The control takes the image's pixel size.
                 Width = _bitmap.Width;
                 Height = _bitmap.Height;

@@ -57,6 +57,7 @@ namespace GarmeRia.Helper
             catch (WebException ex)
             {
                 // Network failures are reported by WebExceptionStatus name, e.g. "Timeout".
+                ex.Response?.Close();
                 return new HostAvaliabilityInfo { IsAvaliable = false, Error = ex.Status.ToString() };
             }
             catch (Exception ex)

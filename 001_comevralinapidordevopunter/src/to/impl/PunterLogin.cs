@@ -14,10 +14,12 @@ namespace com.evralin.api.dordevo.punter.to.impl
     public class PunterLogin : IPunterLogin
     {
         /// <summary>
-        /// Copy constructor. Agent is not passed through, so the copy's Agent is null.
+        /// Copy constructor.
         /// </summary>
         public PunterLogin (IPunterLogin source) : this (source.Login, source.Password, source.Token, source.CaptchaResolution)
-        { }
+        {
+            Agent = source.Agent;
+        }
 
         /// <summary>
         /// Leaves Token, Agent and CaptchaResolution null.
