@@ -12,7 +12,7 @@ namespace GarmeRia
     {
         private const string ResourceManagerName = "MainWindowRes";
         private readonly MainWindow _mainWindow;
-        private WaitingWindow _ww;
+        private WaitingWindow _waitingWindow;
 
         public WGarmeRia(MainWindow mainWindow)
         {
@@ -26,16 +26,16 @@ namespace GarmeRia
         {
             // ShowDialog blocks until the waiting window closes, so HideWaitingWindow has to be
             // reached from code that runs while this modal loop is active.
-            _ww = new WaitingWindow() { Owner = this };
-            _ww.ShowDialog();
+            _waitingWindow = new WaitingWindow() { Owner = this };
+            _waitingWindow.ShowDialog();
         }
 
         public void HideWaitingWindow()
         {
-            if (_ww != null)
+            if (_waitingWindow != null)
             {
-                _ww.Hide();
-                _ww.Close();
+                _waitingWindow.Hide();
+                _waitingWindow.Close();
             }
         }
 

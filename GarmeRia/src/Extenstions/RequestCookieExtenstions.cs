@@ -16,10 +16,10 @@ namespace GarmeRia.Extenstions
 
         static RequestCookieExtenstions()
         {
-            CookieCollection = CreateCoockieCollection();
+            CookieCollection = CreateCookieCollection();
         }
 
-        private static CookieCollection CreateCoockieCollection()
+        private static CookieCollection CreateCookieCollection()
         {
             // Lowercased, so the cookie value has one case whatever case Sign.Hash uses.
             var sessionCookie = new Cookie("Xsession", AppSignHelper.Sign.Hash.ToLower());

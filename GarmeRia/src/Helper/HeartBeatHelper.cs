@@ -38,9 +38,9 @@ namespace GarmeRia.Helper
                 var response = request.GetResponse() as HttpWebResponse;
                 if (response != null)
                 {
-                    using (var sarch = new StreamReader(response.GetResponseStream()))
+                    using (var reader = new StreamReader(response.GetResponseStream()))
                     {
-                        var result = sarch.ReadToEnd();
+                        var result = reader.ReadToEnd();
 
                         var isAvaliable = response.StatusCode == HttpStatusCode.OK && result == "OK";
 

@@ -65,17 +65,17 @@ namespace GarmeRia.Classes.AntibanSystem
             
             try
             {
-                var provider = _providers;
+                var providers = _providers;
                 
                 if (backgroundSearchOnly)
                 {
-                    provider = provider.Where(x => x.IsBackground).ToArray();
+                    providers = providers.Where(x => x.IsBackground).ToArray();
                 }
                 
-                var task = provider.Select(x => x.FindServerAsync())
+                var tasks = providers.Select(x => x.FindServerAsync())
                                                 .ToListEx(_providers.Length);
 
-                var result = task.WaitAnyWithResult(x => !string.IsNullOrWhiteSpace(x));
+                var result = tasks.WaitAnyWithResult(x => !string.IsNullOrWhiteSpace(x));
                 
                 return result?.Result;
             }

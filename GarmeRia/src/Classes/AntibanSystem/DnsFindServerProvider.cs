@@ -123,7 +123,7 @@ namespace GarmeRia.Classes.AntibanSystem
 						{
 							addressList = new IPAddress[0];
 						}
-						HostProblems.Add(proxy, new ExternedHostAvailabilityInfo { DnsType = dnsType, IpAddressArray = addressList, HostAvaliabilityInfo = hostAvaliability });
+						HostProblems.Add(proxy, new ExtendedHostAvailabilityInfo { DnsType = dnsType, IpAddressArray = addressList, HostAvaliabilityInfo = hostAvaliability });
 					}
 					return hostAvaliability.IsAvaliable;
 				});
@@ -132,13 +132,13 @@ namespace GarmeRia.Classes.AntibanSystem
 				proxy => proxy);
 			// Every probe is awaited before picking, so a slow host delays the result even if a
 			// fast one has already answered.
-			var pTask = proxyRequestsList.Select(x => x.Key).ToArray();
-			foreach (var task in pTask)
+			var proxyTasks = proxyRequestsList.Select(x => x.Key).ToArray();
+			foreach (var task in proxyTasks)
 			{
 				task.Wait();
 			}
 
-			var availableHosts = pTask.Where(x => x.Result).ToArray();
+			var availableHosts = proxyTasks.Where(x => x.Result).ToArray();
             // No reachable host returns null, and the caller moves on to the next resolver.
             if (availableHosts.Length == 0) return null;
             
@@ -156,7 +156,7 @@ namespace GarmeRia.Classes.AntibanSystem
 
 			foreach (var problem in problems)
 			{
-				foreach (ExternedHostAvailabilityInfo hostAvailabilityInfo in problem.Value)
+				foreach (ExtendedHostAvailabilityInfo hostAvailabilityInfo in problem.Value)
 				{
 					// The check is made against the already-sent set, so repeated searches do not
 					// report the same failure again.
@@ -224,15 +224,15 @@ namespace GarmeRia.Classes.AntibanSystem
 		private class ExtendedHostAvailabilityProblems
 		{
 			private readonly object _sync = new object();
-			private IDictionary<string, ICollection<ExternedHostAvailabilityInfo>> _problems = new Dictionary<string, ICollection<ExternedHostAvailabilityInfo>>();
+			private IDictionary<string, ICollection<ExtendedHostAvailabilityInfo>> _problems = new Dictionary<string, ICollection<ExtendedHostAvailabilityInfo>>();
 
-			public void Add(string host, ExternedHostAvailabilityInfo extendedHostAvaliabilityInfo)
+			public void Add(string host, ExtendedHostAvailabilityInfo extendedHostAvaliabilityInfo)
 			{
 				// Null or empty host names are ignored.
 				if (String.IsNullOrEmpty(host)) return;
 				lock (_sync)
 				{
-					ICollection<ExternedHostAvailabilityInfo> value;
+					ICollection<ExtendedHostAvailabilityInfo> value;
                     if (_problems.TryGetValue(host, out value))
                     {
                         // Equal entries for the same host are stored only once.
@@ -240,7 +240,7 @@ namespace GarmeRia.Classes.AntibanSystem
                         value.Add(extendedHostAvaliabilityInfo);
                         return;
                     }
-                    _problems.Add(host, new List<ExternedHostAvailabilityInfo> {extendedHostAvaliabilityInfo});
+                    _problems.Add(host, new List<ExtendedHostAvailabilityInfo> {extendedHostAvaliabilityInfo});
 				}
 			}
 
@@ -252,16 +252,16 @@ namespace GarmeRia.Classes.AntibanSystem
 				}
 			}
 
-			public IDictionary<string, ICollection<ExternedHostAvailabilityInfo>> GetAllProblems()
+			public IDictionary<string, ICollection<ExtendedHostAvailabilityInfo>> GetAllProblems()
 			{
-				return new Dictionary<string, ICollection<ExternedHostAvailabilityInfo>>(_problems);
+				return new Dictionary<string, ICollection<ExtendedHostAvailabilityInfo>>(_problems);
 			}
 
-			public bool ContainsHostProblem(string host, ExternedHostAvailabilityInfo hostAvaliabilityInfo)
+			public bool ContainsHostProblem(string host, ExtendedHostAvailabilityInfo hostAvaliabilityInfo)
 			{
 				lock (_sync)
 				{
-					ICollection<ExternedHostAvailabilityInfo> value;
+					ICollection<ExtendedHostAvailabilityInfo> value;
 					if (_problems.TryGetValue(host, out value)
 						&& value.Any(p => p.Equals(hostAvaliabilityInfo)))
 					{

@@ -141,13 +141,13 @@ namespace GarmeRia.Classes.AntibanSystem
 
             },
                     proxy => proxy);
-            var pTask = proxyRequestsList.Select(x => x.Key).ToArray();
-            foreach (var task in pTask)
+            var proxyTasks = proxyRequestsList.Select(x => x.Key).ToArray();
+            foreach (var task in proxyTasks)
             {
                 task.Wait();
             }
 
-            var availableHosts = pTask.Where(x => x.Result).ToArray();
+            var availableHosts = proxyTasks.Where(x => x.Result).ToArray();
             if (availableHosts.Length == 0) return null;
             
             Random randomizer = new Random();

@@ -14,7 +14,7 @@ namespace GarmeRia.Classes.Helper
         public static void SendCrashReport(Exception exception)
         {
             Log.Instance.Error(exception);
-            ServiceMessageManager.SendCrashRreport(CreateCrashReport(exception));
+            ServiceMessageManager.SendCrashReport(CreateCrashReport(exception));
         }
 
         public static CrashReport CreateCrashReport(Exception exception)

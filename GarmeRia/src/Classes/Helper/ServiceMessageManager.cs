@@ -97,7 +97,7 @@ namespace GarmeRia.Classes.Helper
             }
         }
 
-        public static void SendCrashRreport(CrashReport crashReport)
+        public static void SendCrashReport(CrashReport crashReport)
         {
             if (string.IsNullOrEmpty(_statisticsApiUrl)) return;
 

@@ -6,7 +6,7 @@ namespace GarmeRia.Helper
     /// <summary>
     /// Heartbeat result of a host found through DNS, with the resolver and the addresses it gave.
     /// </summary>
-    public class ExternedHostAvailabilityInfo
+    public class ExtendedHostAvailabilityInfo
     {
         public DnsTypes DnsType { get; set; }
         public IPAddress[] IpAddressArray { get; set; }
@@ -14,7 +14,7 @@ namespace GarmeRia.Helper
 
         public override bool Equals(object obj)
         {
-            var other = obj as ExternedHostAvailabilityInfo;
+            var other = obj as ExtendedHostAvailabilityInfo;
             return other != null && DnsType == other.DnsType
                 && Equals(HostAvaliabilityInfo, other.HostAvaliabilityInfo)
                 && (IpAddressArray ?? new IPAddress[0]).SequenceEqual(other.IpAddressArray ?? new IPAddress[0]);
