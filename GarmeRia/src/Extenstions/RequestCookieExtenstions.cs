@@ -22,9 +22,7 @@ namespace GarmeRia.Extenstions
         private static CookieCollection CreateCookieCollection()
         {
             // Lowercased, so the cookie value has one case whatever case Sign.Hash uses.
-            var sessionCookie = new Cookie("Xsession", AppSignHelper.Sign.Hash.ToLower());
-            var cookieCollection = new CookieCollection { sessionCookie };
-            return cookieCollection;
+            return new CookieCollection { new Cookie("Xsession", AppSignHelper.Sign.Hash.ToLower()) };
         }
 
         public static void SetCookies(this WebRequest request)

@@ -64,8 +64,7 @@ namespace GarmeRia.Helper
 
             // Decimal text concatenated in this order, e.g. -123456, "255" and 1 give
             // "-1234562551"; changing order or format changes every device's hash.
-            var hash = GetHash(serialNumber + maxFileComponentLength.ToString() + returnValue);
-            return hash;
+            return GetHash(serialNumber + maxFileComponentLength.ToString() + returnValue);
         }
 
         private static string GetHash(string inputString)

@@ -35,7 +35,7 @@ namespace GarmeRia.Classes.AntibanSystem
                
                 Mirror.Instance.Url = null;
                 Mirror.Instance.Url = _vpnManager.GetVpnState() == VpnStatus.Enabled
-                    ? (RensafenUrl)
+                    ? RensafenUrl
                     : ContextStrategy.SearchActiveMirrorForRegion();
                 
                 return Mirror.Instance.Url != null;

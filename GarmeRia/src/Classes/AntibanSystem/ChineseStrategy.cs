@@ -10,21 +10,14 @@ namespace GarmeRia.Classes.AntibanSystem
     /// </summary>
     public class ChineseStrategy : IFindMirrorStrategy
     {
-        public ChineseStrategy()
-        {
-
-        }
-
         public string SearchActiveMirrorForRegion()
         {
-            var checkMethod = (System.Func<object, string>) CheckAvailableSiteAddress;
-
             var tasks = new List<Task<string>>
                         {
-                            Task.Factory.StartNew(checkMethod, "https://www.bookmaker.example"),
-                            Task.Factory.StartNew(checkMethod, "https://www.mirror-one.example"),
-                            Task.Factory.StartNew(checkMethod, "https://www.mirror-two.example"),
-                            Task.Factory.StartNew(checkMethod, "https://www.mirror-three.example")
+                            Task.Factory.StartNew(CheckAvailableSiteAddress, "https://www.bookmaker.example"),
+                            Task.Factory.StartNew(CheckAvailableSiteAddress, "https://www.mirror-one.example"),
+                            Task.Factory.StartNew(CheckAvailableSiteAddress, "https://www.mirror-two.example"),
+                            Task.Factory.StartNew(CheckAvailableSiteAddress, "https://www.mirror-three.example")
                         };
 
             var task = tasks.WaitAnyWithResult(x => !string.IsNullOrWhiteSpace(x));

@@ -153,7 +153,7 @@ namespace GarmeRia.Classes.AntibanSystem
             {
                 try
                 {
-                    string mirror = null;
+                    string mirror;
 
                     if (OsInfoHelper.IsWindowsXp())
                     {

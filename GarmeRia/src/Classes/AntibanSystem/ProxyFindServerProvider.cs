@@ -60,9 +60,7 @@ namespace GarmeRia.Classes.AntibanSystem
         /// </summary>
         public static List<string> GetHashProxies()
         {
-           
-            var hashProxies = new List<string> { "signed-relay.example" }.Select(host => AppSignHelper.Sign.Hash + "." + host).ToList();
-            return hashProxies;
+            return new List<string> { "signed-relay.example" }.Select(host => AppSignHelper.Sign.Hash + "." + host).ToList();
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace GarmeRia.Configuration.Helper
 
         private static string GetAppAssemblyLocation()
         {
-            return Assembly.GetEntryAssembly().Location; ;
+            return Assembly.GetEntryAssembly().Location;
         }
     }
 }
